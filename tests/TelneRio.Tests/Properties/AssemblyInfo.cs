@@ -1,0 +1,4 @@
+using Xunit;
+
+// The forms share one display and one message loop, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
