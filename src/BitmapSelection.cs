@@ -157,7 +157,7 @@ namespace TelneRio
             while (_bitmapIDs.Contains(bID[0]))
                 random.NextBytes(bID);                          //get a random ID, must be unique
 
-			if (bs_lbBitmaps.FindString(item) == -1)                    //if not found
+			if (bs_lbBitmaps.FindString(Path.GetFileNameWithoutExtension(item) + "_") == -1)    //if not found
 			{
                 // The ID is recorded only when the resource is accepted, so a rejected duplicate
                 // leaves the set unchanged.
@@ -195,7 +195,7 @@ namespace TelneRio
             {
                 // Fonts have no preview.
                 if (!_isFont)               //update only if bitmaps
-                    bs_pcbBitmaps.Load(_dataPath + @"\Bitmaps\" + bs_cboBitmaps.SelectedItem);
+                    bs_pcbBitmaps.Load(Path.Combine(_dataPath, "Bitmaps", bs_cboBitmaps.SelectedItem.ToString()));
             }
             catch (Exception ex)
             {
@@ -213,7 +213,7 @@ namespace TelneRio
                     string[] temp = s.Split('_', '.');                             //extract the ID
                     if (!_isFont)
                     {
-                        Bitmap bitmap = new Bitmap(_projectPath + @"\" + s);
+                        Bitmap bitmap = new Bitmap(Path.Combine(_projectPath, s));
                         // The ID is parsed back from the file name that AddResource built.
                         item = new BitmapItem(s, (int)byte.Parse(temp[temp.Count() - 2]), Helper.GetBitmapData(_colorTable, bitmap, true));
                     }
@@ -316,7 +316,7 @@ namespace TelneRio
                 return;
             if (!_isFont)                                                       //Only preview if a bitmap
             {
-                string path = _projectPath + @"\" + bs_lbBitmaps.SelectedItem.ToString();
+                string path = Path.Combine(_projectPath, bs_lbBitmaps.SelectedItem.ToString());
                 if (path.Contains('<'))                                         //no preview if is file is not found (contains key '<' symbol)
                     return;
                 bs_pcbBitmaps.Load(path);

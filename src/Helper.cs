@@ -325,7 +325,7 @@ namespace TelneRio
                             string[] temp = Path.GetFileName(fileToUse).Split('.');
                             // The save goes into a folder named after the file, created if needed.
                             // Example: choosing C:\x\proj.tkp puts it under C:\x\proj.
-                            if (!path.Split('\\').LastOrDefault().Equals(temp[0]))
+                            if (!path.Split(Path.DirectorySeparatorChar).LastOrDefault().Equals(temp[0]))
                             {
                                 path += @"\" + temp[0];
                             }

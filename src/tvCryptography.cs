@@ -128,7 +128,7 @@ class tvCryptography
             // machine, which on Windows is little-endian, as MD5 requires.
             j *= 4;
             x = a + f + _MD5_k[ g ] + BitConverter.ToUInt32( data, j );
-            b = RotateLeft( x, _MD5_r[ g ] + ( int )b );
+            b = b + RotateLeft( x, _MD5_r[ g ] );
 
             a = temp;
         }
