@@ -101,7 +101,7 @@ namespace TelneRio
         private static bool Lamp(string[] args)
         {
             int number = int.Parse(args[1]);
-            byte[] stored = args.Length > 2 ? FromHex(args[2]) : new byte[3];
+            byte[] stored = args.Length > 2 ? FromHex(string.Concat(args.Skip(2))) : new byte[3];
             byte seconds = 0;
             ushort color = 0;
 
@@ -123,7 +123,7 @@ namespace TelneRio
         private static bool Serial(string[] args)
         {
             string[] templates = args.Skip(1).Where(a => a.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)).ToArray();
-            string stored = args.Skip(1).FirstOrDefault(a => !templates.Contains(a));
+            string stored = string.Concat(args.Skip(1).Where(a => !templates.Contains(a)));
             List<XmlCommand> commands = null;
 
             if (templates.Length > 0)
@@ -137,7 +137,7 @@ namespace TelneRio
             }
 
             SerialCommand serial = new SerialCommand(commands, true, 0);
-            if (stored != null)
+            if (stored.Length > 0)
             {
                 serial.LoadSerialCommand(FromHex(stored), true);
             }
