@@ -143,14 +143,13 @@ class Panel:
         before = self.speed()
         self.write(bytes([ACK]))
         self.switched(before)
+        before = self.speed()
         for start in range(0, len(data), BLOCK):
             self.write(frame(data[start:start + BLOCK]))
-            before = self.speed()
             reply = self.read(10.0)
             if not reply or reply[0] != ACK:
                 return
             self.unread(reply[1:])
-        time.sleep(0.2)
         self.switched(before)
 
     def status(self):
