@@ -274,6 +274,7 @@ namespace TelneRio
                             hexValue = "\\" + s.ToString();
                             cmd = cmd + hexValue;
                             flag = 0;
+                            s.Length = 0;
                         }
                         else if (flag > 2)
                         {

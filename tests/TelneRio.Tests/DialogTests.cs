@@ -161,6 +161,13 @@ namespace TelneRio.Tests
                 ascii.Checked = true;
                 Assert.Equal(@"AB\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
             }
+            // An escape after \r or \n starts afresh.
+            using (SerialCommand form = Serial("Hi", @"\48\69\r\0A", false))
+            {
+                Ui.Get<CheckBox>(form, "sc_asciiMode").Checked = true;
+                Assert.Equal(@"Hi\r\0A", Ui.Get<TextBox>(form, "sc_txtascii").Text);
+                Assert.Equal(new byte[] { 0x43, 7, 0x48, 0x69, 0, 0x48, 0x69, 0x0D, 0x0A }, Save(form, "sc_save"));
+            }
         }
 
         [Fact]
