@@ -157,16 +157,16 @@ namespace TelneRio
             while (_bitmapIDs.Contains(bID[0]))
                 random.NextBytes(bID);                          //get a random ID, must be unique
 
-			if (bs_lbBitmaps.FindString(Path.GetFileNameWithoutExtension(item) + "_") == -1)    //if not found
+            // item is a full path here. temp[0] is the file's own name up to its first '.', and a
+            // listed name that starts with it and '_' is a duplicate. For example,
+            // "...\Bitmaps\logo.bmp" with ID 27 becomes "logo_27.tpb".
+            string[] temp = Path.GetFileName(item).Split('.');
+			if (bs_lbBitmaps.FindString(temp[0] + "_") == -1)    //if not found
 			{
                 // The ID is recorded only when the resource is accepted, so a rejected duplicate
                 // leaves the set unchanged.
                 _bitmapIDs.Add(bID[0]);
                 string pathName = item;
-                // item is a full path here. temp[0] is everything before the first '.', and
-                // GetFileName below drops the folder. For example, "...\Bitmaps\logo.bmp" with ID
-                // 27 becomes "logo_27.tpb".
-                string[] temp = item.Split('.');
                 if (!_isFont)
                     item = temp[0] + "_" + bID[0].ToString() + ".tpb";
                 else

@@ -21,7 +21,7 @@ namespace TelneRio
             "       TelneRio lamp <number> [stored lamp command as hex]\n" +
             "       TelneRio serial [stored block as hex] [template.xml ...]\n" +
             "       TelneRio page <page> <title> <scheme id> <project folder>\n" +
-            "       TelneRio bitmaps|fonts <library folder> <project folder>\n" +
+            "       TelneRio bitmaps|fonts <library folder> <project folder> [name ...]\n" +
             "       TelneRio status|get|clear <port>\n" +
             "       TelneRio send <port> <CONFIG|SPLASH|BITMAP|FONT|ROM> [file] [version]";
 
@@ -40,7 +40,7 @@ namespace TelneRio
             }
         }
 
-        private static bool Run(string[] args)
+        internal static bool Run(string[] args)
         {
             switch (args[0])
             {
@@ -69,6 +69,8 @@ namespace TelneRio
                 case "bitmaps":
                 case "fonts":
                     BitmapSelection selection = new BitmapSelection(args[1], args[2], args[0] == "fonts", new Hashtable());
+                    // Names after the project folder are the project's list; only the names are read.
+                    selection.LoadBitmapData(new ArrayList(args.Skip(3).Select(name => new BitmapItem(name, 0, null)).ToArray()));
                     if (selection.ShowDialog() != DialogResult.OK)
                     {
                         return false;

@@ -17,7 +17,8 @@ namespace TelneRio.Tests
         /// </summary>
         private static string Library()
         {
-            string library = Files.NewFolder();
+            // Under a folder whose name holds a dot, which the project's names must not take.
+            string library = Path.Combine(Files.NewFolder(), "j.smith", "lib");
             Directory.CreateDirectory(Path.Combine(library, "Bitmaps"));
             Directory.CreateDirectory(Path.Combine(library, "Fonts"));
             using (Bitmap bitmap = Picture())
@@ -117,6 +118,7 @@ namespace TelneRio.Tests
                 Assert.Contains(added, new[] { "logo_254.tpb", "logo_255.tpb" });
                 Assert.Equal(1, Ui.ClosingBoxes(() => Add(form, "logo.bmp")));
                 Assert.Equal(251, Listed(form).Length);
+                Assert.Single(Directory.GetFiles(project, "logo_*"));
             }
         }
 
@@ -137,17 +139,23 @@ namespace TelneRio.Tests
         public void ProjectItemsThatAreMissingAreMarkedAndRefused()
         {
             string project = Files.NewFolder();
-            File.WriteAllText(Path.Combine(project, "here_7.tpb"), "");
-            using (BitmapSelection form = Selection(Library(), project, false))
+            using (Bitmap bitmap = Picture())
             {
-                ArrayList items = new ArrayList { new BitmapItem(" here_7.tpb ", 7, null), new BitmapItem("gone_9.tpb", 9, null) };
-                form.LoadBitmapData(items);
-                Assert.Equal(new[] { "here_7.tpb", "gone_9.tpb <not found>" }, Listed(form));
-                Assert.Equal("here_7.tpb", ((BitmapItem)items[0]).Name);
-
-                Assert.Equal(1, Ui.ClosingBoxes(() => Ui.Click(form, "bs_btnSave")));
-                Assert.Equal(DialogResult.Cancel, form.DialogResult);
+                bitmap.Save(Path.Combine(project, "logo_27.tpb"), ImageFormat.Bmp);
             }
+            string[] listed = null;
+            int boxes = 0;
+            // The names after the project folder are the project's list.
+            Ui.Answering(null, () => Assert.False(Program.Run(new[] { "bitmaps", Library(), project, " logo_27.tpb ", "arrow_9.tpb" })), box =>
+            {
+                if (listed == null)
+                {
+                    listed = Listed((BitmapSelection)box);
+                    boxes = Ui.ClosingBoxes(() => Ui.Click(box, "bs_btnSave"));
+                }
+            });
+            Assert.Equal(new[] { "logo_27.tpb", "arrow_9.tpb <not found>" }, listed);
+            Assert.Equal(1, boxes);
         }
 
         [Fact]

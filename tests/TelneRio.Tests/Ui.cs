@@ -28,10 +28,10 @@ namespace TelneRio.Tests
         }
 
         /// <summary>
-        /// Runs action and answers each file dialog it opens with file, or closes it when file
-        /// is null; returns how many there were.
+        /// Runs action and answers each file dialog it opens with file, hands each other box to
+        /// other, and closes what neither takes; returns how many there were.
         /// </summary>
-        public static int Answering(string file, Action action)
+        public static int Answering(string file, Action action, Action<Form> other = null)
         {
             int closed = 0;
             Form[] before = Application.OpenForms.Cast<Form>().ToArray();
@@ -46,6 +46,10 @@ namespace TelneRio.Tests
                         {
                             name.Text = file;
                             box.AcceptButton.PerformClick();
+                        }
+                        else if (other != null)
+                        {
+                            other(box);
                         }
                         else
                         {
