@@ -349,8 +349,7 @@ namespace TelneRio
                         // place of .tkp.
                         if (fileToUse.Contains(".tkp") && bitmapData != null)
                         {
-                            fileToUse = fileToUse.Replace(".tkp", ".tkb");
-                            File.WriteAllBytes(fileToUse, bitmapData);
+                            File.WriteAllBytes(fileToUse.Replace(".tkp", ".tkb"), bitmapData);
                         }
 
                         // On saving to a new folder, the scheme files and splash screen are

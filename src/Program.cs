@@ -176,10 +176,11 @@ namespace TelneRio
             }
 
             // An empty last file makes FileHandler carry the schemes and splash from the data
-            // folder's Default project, here the working folder.
+            // folder's Default project, here the working folder; without the panel's script the
+            // project's script is the Default project's too.
             string path = Environment.CurrentDirectory;
             string lastFile = "";
-            byte[] config = getConfig.ConfigData;
+            byte[] config = getConfig.ConfigData ?? File.ReadAllBytes(Path.Combine(path, "Default", "Default.tkp"));
             byte[] bitmaps = getConfig.BitmapData;
             if (!Helper.FileHandler(ref path, PROJECT_FILTER, ref lastFile, ref config, ref bitmaps, true, true))
             {

@@ -123,7 +123,6 @@ namespace TelneRio.Tests
         }
 
         [Theory]
-        [InlineData("BITMAP", "gc_chkBitmaps", "logo_27.tpb", "arrow_5.tpb")]
         [InlineData("FONT", "gc_chkFonts", "small_9.tpf")]
         [InlineData("SPLASH", "gc_chkSplash", "splash.bmp")]
         public void GetListsEachSection(string section, string checkBox, params string[] listed)
@@ -136,6 +135,52 @@ namespace TelneRio.Tests
                 Assert.Equal(listed, Listed(form));
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void GetWithoutTheScriptSavesTheDefaultProjectWithTheBitmaps()
+        {
+            string data = Files.NewFolder();
+            Directory.CreateDirectory(Path.Combine(data, "Default"));
+            File.WriteAllBytes(Path.Combine(data, "Default", "Default.tkp"), Data(true));
+            byte[] blob = Blob("logo_27.tpb", "arrow_5.tpb");
+            object[] listed = null;
+            StringWriter output = new StringWriter();
+            TextWriter console = System.Console.Out;
+            string working = System.Environment.CurrentDirectory;
+            System.Console.SetOut(output);
+            System.Environment.CurrentDirectory = data;
+            try
+            {
+                using (PanelStandIn panel = new PanelStandIn(Preload("BITMAP", blob)))
+                {
+                    // The start's get: Bitmaps alone, Get Data, OK, then Save As bmp.tkp.
+                    Ui.Answering(Path.Combine(data, "bmp.tkp"), () => Assert.True(Program.Run(new[] { "get", panel.Port })), box =>
+                    {
+                        if (!(box is GetConfig))
+                        {
+                            box.Close();
+                        }
+                        else if (listed == null)
+                        {
+                            Ui.Get<CheckBox>(box, "gc_chkBitmaps").Checked = true;
+                            Ui.Click(box, "gc_btnGetData");
+                            listed = Listed((GetConfig)box);
+                            Ui.Click(box, "gc_btnOK");
+                        }
+                    });
+                }
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+                System.Environment.CurrentDirectory = working;
+            }
+            string folder = Path.Combine(data, "bmp");
+            Assert.Equal(new object[] { "logo_27.tpb", "arrow_5.tpb" }, listed);
+            Assert.Equal(Data(true), File.ReadAllBytes(Path.Combine(folder, "bmp.tkp")));
+            Assert.Equal(blob, File.ReadAllBytes(Path.Combine(folder, "bmp.tkb")));
+            Assert.EndsWith("bmp.tkp", output.ToString().Trim());
         }
 
         [Fact]
