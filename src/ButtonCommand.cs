@@ -84,8 +84,7 @@ namespace TelneRio
         {
             try {
                 _pageNumber = int.Parse(bc_txtPageNo.Text);
-                // Only the upper bound is checked here, so 0 is accepted.
-                if (_pageNumber > 4)
+                if (_pageNumber < 1 || _pageNumber > 4)
                 {
                     System.Windows.Forms.MessageBox.Show("Invalid Page Number, should be 1-4.", "ERROR", MessageBoxButtons.OK);
                     bc_txtPageNo.Focus();

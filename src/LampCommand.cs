@@ -82,7 +82,7 @@ namespace TelneRio
         {
             try {
                 _pageNumber = int.Parse(lc_txtPageNo.Text);
-                if (_pageNumber > 4) {
+                if (_pageNumber < 1 || _pageNumber > 4) {
                     MessageBox.Show("Invalid Page Number, should be 1-4.", "ERROR", MessageBoxButtons.OK);
                     lc_txtPageNo.Focus(); lc_txtPageNo.SelectAll();  return;
                 }
@@ -93,7 +93,7 @@ namespace TelneRio
             }
             try {
                 _buttonNumber = int.Parse(lc_txtButtonNo.Text);
-                if (_buttonNumber > 8) {
+                if (_buttonNumber < 1 || _buttonNumber > 8) {
                     MessageBox.Show("Invalid Button Number, should be 1-8.", "ERROR", MessageBoxButtons.OK);
                     lc_txtButtonNo.Focus(); lc_txtButtonNo.SelectAll();  return;
                 }
@@ -101,6 +101,13 @@ namespace TelneRio
             catch (Exception) {
                 MessageBox.Show("Invalid Button Number Format, should be 1-8.", "ERROR", MessageBoxButtons.OK);
                 lc_txtButtonNo.Focus(); lc_txtButtonNo.SelectAll();  return;
+            }
+            try {
+                if (lc_chkGroup.Checked) byte.Parse(lc_txtGroupNo.Text);
+            }
+            catch (Exception) {
+                MessageBox.Show("Invalid Group Number Format, should be 0-255.", "ERROR", MessageBoxButtons.OK);
+                lc_txtGroupNo.Focus(); lc_txtGroupNo.SelectAll();  return;
             }
             // With no action ticked nothing is built, yet the dialog still closes with OK.
             GetCommandStream(ref _commandStream);
@@ -156,7 +163,7 @@ namespace TelneRio
                     commandStream[i++] = (byte) 0x52;
                 }
                 // The target byte is FF for all, the raw group number, or page<<4 | button; page 2
-                // button 3 gives 0x23. Group text must parse as a byte.
+                // button 3 gives 0x23. Save has checked that the group text parses as a byte.
                 if (lc_chkAll.Checked) {
                     commandStream[i++] = (byte) 0xff;
                 }
@@ -181,7 +188,7 @@ namespace TelneRio
 
         /// <summary>
         /// Clearing Reset, Lock and Group fires their handlers, which re-enable Set, Colour and the
-        /// page and button boxes.
+        /// page and button boxes. Colour is cleared too, as Colour clears Blink.
         /// </summary>
         private void lc_chkBlink_CheckedChanged(object sender, EventArgs e)
         {
@@ -189,6 +196,7 @@ namespace TelneRio
                 lc_chkReset.Checked = false;
                 lc_chkSet.Checked = false;
                 lc_chkLock.Checked = false;
+                lc_chkColor.Checked = false;
                 lc_chkGroup.Checked = false;
                 lc_chkGroup.Enabled = false;
                 lc_blinkSeconds.Enabled = true;

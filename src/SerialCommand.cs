@@ -117,9 +117,10 @@ namespace TelneRio
                     s.Append((char)_serialCommand[k]);
                     continue;
                 }
-                // In ASCII mode, bytes of 32 and above show as characters. Every other byte shows
-                // as a two-digit hex escape, e.g. 0x0D as \0D.
-                if (_serialCommand[k] >= MAX_COMMAND_SIZE && isASCII)
+                // In ASCII mode, bytes of 32 and above show as characters, but for the backslash
+                // that starts an escape. Every other byte shows as a two-digit hex escape, e.g.
+                // 0x0D as \0D.
+                if (_serialCommand[k] >= MAX_COMMAND_SIZE && isASCII && _serialCommand[k] != '\\')
                 {
                     s2 = Char.ToString((char)_serialCommand[k]);
                 }
@@ -245,8 +246,8 @@ namespace TelneRio
         {
             _asciiMode = sc_asciiMode.Checked;
 
-            // Converts escapes to text, so "\41\42\0D" becomes "AB\0D". \0A, \0D, \r and \n stay
-            // escaped. Characters outside an escape are dropped, so the box must hold only
+            // Converts escapes to text, so "\41\42\0D" becomes "AB\0D". \0A, \0D, \5C, \r and \n
+            // stay escaped. Characters outside an escape are dropped, so the box must hold only
             // escapes.
             if (_asciiMode)
             {
@@ -280,7 +281,7 @@ namespace TelneRio
                         {
                             flag = 0;
                             hexValue = s.ToString();
-                            if (hexValue == "0A" || hexValue == "0D" ||
+                            if (hexValue == "0A" || hexValue == "0D" || hexValue.ToUpper() == "5C" ||
                                 hexValue[0] == 'r' || hexValue[0] == 'n')
                             {
                                 cmd = cmd + "\\" + hexValue;
@@ -300,7 +301,7 @@ namespace TelneRio
             // Convert ASCII to RAW
             StringBuilder sb = new StringBuilder();
             int flags = 0;
-            string asciiString = sc_txtascii.Text.Replace(" ", "");
+            string asciiString = sc_txtascii.Text;
 
             for (int i = 0; i < asciiString.Length; i++)
             {

@@ -61,24 +61,34 @@ class XmlTemplateReader
         {
             _templateData = XmlReader.Create( path ); 
 
-            // ReadToFollowing reads forward through the document, so a Name or Command_String that
-            // is missing is looked for in later elements.
-            while ( _templateData.ReadToFollowing( "S_Command_Record" ) )
+            try
             {
-                XmlCommand tempCmd = new XmlCommand();
-                if ( _templateData.ReadToFollowing( "Name" ) )
+                // Each record is read as a subtree, so a Name or Command_String that is missing is
+                // never looked for in the next record, and elements need no whitespace between them.
+                while ( _templateData.ReadToFollowing( "S_Command_Record" ) )
                 {
-                    tempCmd.Name = _templateData.ReadElementContentAsString();
-                }
+                    XmlCommand tempCmd = new XmlCommand();
+                    XmlReader record = _templateData.ReadSubtree();
+                    while ( record.Read() )
+                    {
+                        if ( record.IsStartElement( "Name" ) )
+                        {
+                            tempCmd.Name = record.ReadElementContentAsString();
+                        }
 
-                if ( _templateData.ReadToFollowing( "Command_String" ) )
-                {
-                    tempCmd.Command = _templateData.ReadElementContentAsString();
+                        if ( record.IsStartElement( "Command_String" ) )
+                        {
+                            tempCmd.Command = record.ReadElementContentAsString();
+                        }
+                    }
+                    record.Close();
+                    _templateCommands.Add(tempCmd);
                 }
-                _templateCommands.Add(tempCmd);
             }
-
-            _templateData.Close();
+            finally
+            {
+                _templateData.Close();
+            }
         }
     }
 

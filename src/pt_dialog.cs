@@ -81,6 +81,12 @@ namespace TelneRio
         {
             // Build the stream and title before setting DialogResult, which closes a modal dialog.
             // Callers read CommandStream and Title afterwards.
+            if (pt_cbScheme.SelectedIndex < 0)
+            {
+                System.Windows.Forms.MessageBox.Show("No Scheme Selected.", "ERROR", MessageBoxButtons.OK);
+                pt_cbScheme.Focus();
+                return;
+            }
             GetCommandStream();
 
             _title = pt_txtPgTtl.Text;
@@ -128,8 +134,8 @@ namespace TelneRio
             _commandStream[index++] = 0x00;
             _commandStream[index++] = 0x00;
             _commandStream[index++] = 0x00;
-            // Needs a selected scheme, because SelectedIndex is -1 otherwise. A SchemeID of 300
-            // gives the bytes 0x01, 0x2C.
+            // Needs a selected scheme, because SelectedIndex is -1 otherwise; Save checks it. A
+            // SchemeID of 300 gives the bytes 0x01, 0x2C.
             _commandStream[index++] = (byte)(_schemes[pt_cbScheme.SelectedIndex].SchemeID / 256);
             _commandStream[index++] = (byte)_schemes[pt_cbScheme.SelectedIndex].SchemeID;
 

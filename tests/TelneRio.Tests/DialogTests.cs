@@ -40,6 +40,7 @@ namespace TelneRio.Tests
 
         [Theory]
         [InlineData("5", "1")]
+        [InlineData("0", "1")]
         [InlineData("1", "9")]
         [InlineData("x", "1")]
         [InlineData("1", "")]
@@ -106,6 +107,32 @@ namespace TelneRio.Tests
         }
 
         [Fact]
+        public void LampCommandRefusesAGroupThatIsNotAByte()
+        {
+            using (LampCommand form = Lamp())
+            {
+                Tick(form, "lc_chkReset", "lc_chkGroup");
+                Ui.Get<TextBox>(form, "lc_txtGroupNo").Text = "256";
+                Assert.Equal(1, Ui.ClosingBoxes(() => Ui.Click(form, "lc_save")));
+                Assert.Null(form.CommandStream);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void LampBlinkTakesThePlaceOfColour()
+        {
+            using (LampCommand form = Lamp())
+            {
+                // Ticking Colour opens the colour dialog, closed here unchanged.
+                Assert.Equal(1, Ui.ClosingBoxes(() => Tick(form, "lc_chkColor")));
+                Tick(form, "lc_chkBlink");
+                Assert.False(Ui.Get<CheckBox>(form, "lc_chkColor").Checked);
+                Assert.Equal(new byte[] { 0x4C, 0x42, 0x23, 0x00 }, Save(form, "lc_save"));
+            }
+        }
+
+        [Fact]
         public void StoredLampCommandsReopen()
         {
             using (LampCommand form = Lamp(0x47, 9))
@@ -156,30 +183,30 @@ namespace TelneRio.Tests
             {
                 CheckBox ascii = Ui.Get<CheckBox>(form, "sc_asciiMode");
                 ascii.Checked = false;
-                Assert.Equal(@"\41\42\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
+                Assert.Equal(@"\41\20\42\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
                 Assert.False(form.AsciiMode);
                 ascii.Checked = true;
-                Assert.Equal(@"AB\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
+                Assert.Equal(@"A B\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
             }
-            // An escape after \r or \n starts afresh.
-            using (SerialCommand form = Serial("Hi", @"\48\69\r\0A", false))
+            // An escape after \r or \n starts afresh, and a backslash stays escaped.
+            using (SerialCommand form = Serial("Hi", @"\48\5C\69\r\0A", false))
             {
                 Ui.Get<CheckBox>(form, "sc_asciiMode").Checked = true;
-                Assert.Equal(@"Hi\r\0A", Ui.Get<TextBox>(form, "sc_txtascii").Text);
-                Assert.Equal(new byte[] { 0x43, 7, 0x48, 0x69, 0, 0x48, 0x69, 0x0D, 0x0A }, Save(form, "sc_save"));
+                Assert.Equal(@"H\5Ci\r\0A", Ui.Get<TextBox>(form, "sc_txtascii").Text);
+                Assert.Equal(new byte[] { 0x43, 8, 0x48, 0x69, 0, 0x48, 0x5C, 0x69, 0x0D, 0x0A }, Save(form, "sc_save"));
             }
         }
 
         [Fact]
         public void StoredSerialCommandReopensAndSavesTheSame()
         {
-            byte[] stored = { 0x63, 6, 0x47, 0x6F, 0, 0x41, 0x1B, 0x0D };
+            byte[] stored = { 0x63, 7, 0x47, 0x6F, 0, 0x41, 0x5C, 0x1B, 0x0D };
             using (SerialCommand form = new SerialCommand(null, true, 0))
             {
                 form.Show();
                 Assert.True(form.LoadSerialCommand(stored, true));
                 Assert.Equal("Go", Ui.Get<TextBox>(form, "sc_txtDescriptor").Text);
-                Assert.Equal(@"A\1B\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
+                Assert.Equal(@"A\5C\1B\0D", Ui.Get<TextBox>(form, "sc_txtascii").Text);
                 Assert.True(form.ChannelB);
                 Assert.Equal(stored, Save(form, "sc_save"));
             }
@@ -224,7 +251,14 @@ namespace TelneRio.Tests
                 Assert.Equal(new byte[] { 0x00, 0x0B, 0x08, 0x01, 0, 0, 0, 0, 0, 0, 0, 0, 0 }, Save(form, "pt_save"));
                 Assert.Equal("", form.Title);
             }
-            Assert.Equal(-1, Helper.GetSchemeIndex(schemes, 5));
+            // A scheme ID that the project lacks selects nothing, and Save refuses.
+            using (pt_dialog form = new pt_dialog(1, "Home", Helper.GetSchemeIndex(schemes, 5), schemes))
+            {
+                form.Show();
+                Assert.Equal(1, Ui.ClosingBoxes(() => Ui.Click(form, "pt_save")));
+                Assert.Null(form.CommandStream);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
         }
     }
 }

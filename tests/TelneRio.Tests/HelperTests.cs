@@ -66,14 +66,15 @@ namespace TelneRio.Tests
             string first = Path.Combine(folder, "projector.xml");
             string second = Path.Combine(folder, "screen.xml");
             File.WriteAllText(first, "<Commands>\n" + Template("Power", "PWR\\0D") + Template("Off", "OFF") + "</Commands>");
-            File.WriteAllText(second, Template("Down", "DN"));
+            // Written without whitespace between the elements.
+            File.WriteAllText(second, ("<Commands>" + Template("Down", "DN") + Template("Up", "UP") + "</Commands>").Replace("\n", "").Replace("  ", ""));
 
             XmlTemplateReader reader = new XmlTemplateReader("projector.xml");
             reader.ReadTemplateFile(first);
             reader.ReadTemplateFile(second);
 
-            Assert.Equal(new[] { "Template_Name", "Power", "Off", "Down" }, reader.TemplateCommands.Select(c => c.Name));
-            Assert.Equal(new[] { "projector.xml", "PWR\\0D", "OFF", "DN" }, reader.TemplateCommands.Select(c => c.Command));
+            Assert.Equal(new[] { "Template_Name", "Power", "Off", "Down", "Up" }, reader.TemplateCommands.Select(c => c.Name));
+            Assert.Equal(new[] { "projector.xml", "PWR\\0D", "OFF", "DN", "UP" }, reader.TemplateCommands.Select(c => c.Command));
         }
 
         [Fact]
