@@ -62,7 +62,8 @@ namespace TelneRio
             InitializeComponent();
             _serialConfig = serialConfig;
 
-            // With no port, _port stays null, and Get Data reports that instead of writing.
+            // With no port, or one that fails to open, _port is null, and Get Data reports that
+            // instead of writing.
             if (_serialConfig.Port == "")
             {
                 MessageBox.Show("No Serial Ports Found");
@@ -89,6 +90,7 @@ namespace TelneRio
             {
                 MessageBox.Show(null, "Port open error: " + e.Message, "ERROR", MessageBoxButtons.OK);
                 _port.Close();
+                _port = null;
             }
         }
 
@@ -387,6 +389,7 @@ namespace TelneRio
             _port.DataBits = _serialConfig.LoadDataBits;
             _port.Parity = _serialConfig.LoadParity;
             _port.StopBits = _serialConfig.LoadStopBits;
+            _port.ErrorReceived -= new SerialErrorReceivedEventHandler(serialPortError);
             _port.ErrorReceived += new SerialErrorReceivedEventHandler(serialPortError);
             // ReadBufferSize can only be set while the port is closed, so this must stay before
             // Open. 1024 * 4 = 4096 bytes.

@@ -77,12 +77,14 @@ namespace TelneRio
         /// Reset the config of a keypad.
         /// </summary>
         /// <param name="config">COM port configuration.</param>
-        public void ClearConfig(SerialSetup config)
+        public bool ClearConfig(SerialSetup config)
         {
-            // The return value is ignored, so a port that failed to open is still written to.
-            LoaderInitialize(config, 0);
+            // A port that failed to open has been reported and closed; nothing is written.
+            if (!LoaderInitialize(config, 0))
+                return false;
             _port.Write("x");
             LoaderClose();
+            return true;
         }
 
         public bool DownloadStream(Destination dest)
@@ -248,9 +250,9 @@ namespace TelneRio
                     }
                     else
                     {
-                        // Once a block is acknowledged, retry is set to 1, so each following block
-                        // gets a single attempt unless this value is raised again.
-                        retry = 1;  //give us one more retry opportunity
+                        // Once a block is acknowledged, retry is set back to 3, so each following
+                        // block gets three attempts too.
+                        retry = 3;
                         break;
                     }
                 }
@@ -272,7 +274,17 @@ namespace TelneRio
                 size = (int)GetTransmitFrame();
                 while(retry-- > 0)
                 {
-                    _port.Write(_XmtBuff, 0, size);
+                    try
+                    {
+                        _port.Write(_XmtBuff, 0, size);
+                    }
+                    catch(Exception ex)
+                    {
+                        MessageBox.Show("Loader failure with: " + ex.Message);
+                        ResetSerialPort(false);
+                        window.Close();
+                        return false;
+                    }
                     try
                     {
                         // The final block reads two bytes, so the acknowledgement must arrive as

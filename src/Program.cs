@@ -92,8 +92,7 @@ namespace TelneRio
                     return Send(args);
 
                 case "clear":
-                    new Loader(null).ClearConfig(new SerialSetup { Port = args[1] });
-                    return true;
+                    return new Loader(null).ClearConfig(new SerialSetup { Port = args[1] });
             }
 
             Console.Error.WriteLine(USAGE);

@@ -47,11 +47,11 @@ namespace TelneRio
                 return;
             }
         
-            comm.Write("~~S" + Convert.ToChar(0x0D));
             try
             {
+                comm.Write("~~S" + Convert.ToChar(0x0D));
                 // ReadLine waits for the port's NewLine, "\n" by default, and throws after 2000
-                // ms. Any read failure leaves the box unchanged.
+                // ms. Any write or read failure leaves the box unchanged.
                 string Status =  comm.ReadLine();
                 sv_txtStatus.Text += Status;
             }

@@ -11,9 +11,10 @@ and answers the serial protocol as Loader, GetConfig and Status use it:
             follow are stored under that name
   ~~GC, ~~GB, ~~GF, ~~GS<CR>  sends the stored configuration, bitmaps, fonts or splash back in
             frames of at most 512 bytes, or NAK when that section is not stored
-Sections are kept in memory; NAME=FILE arguments preload them.
+Sections are kept in memory; NAME=FILE arguments preload them. NAK=N answers the Nth block of
+each download with NAK once, as the panel does when a block arrives garbled.
 
-usage: panel.py PORT [CONFIG=FILE] [BITMAP=FILE] [FONT=FILE] [SPLASH=FILE] [ROM=FILE]
+usage: panel.py PORT [CONFIG=FILE] [BITMAP=FILE] [FONT=FILE] [SPLASH=FILE] [ROM=FILE] [NAK=N]
 """
 import os
 import pty
@@ -50,13 +51,14 @@ def frame(payload):
 
 
 class Panel:
-    def __init__(self, port, sections):
+    def __init__(self, port, sections, refused=0):
         self.master, self.slave = pty.openpty()
         tty.setraw(self.slave)
         if os.path.lexists(port):
             os.remove(port)
         os.symlink(os.ttyname(self.slave), port)
         self.sections = sections
+        self.refused = refused
         self.load_baud_index = None
         self.pending = bytearray()
 
@@ -120,11 +122,13 @@ class Panel:
         self.write(bytes([ACK]))
         self.switched(before)
         data = bytearray()
+        received = 0
         while len(data) < length:
             got = self.read_frame()
             if got is None:
                 return
-            if got[1]:
+            received += 1
+            if got[1] and received != self.refused:
                 data += got[0]
                 if len(data) < length:
                     self.write(bytes([ACK]))
@@ -191,12 +195,15 @@ class Panel:
 def main(argv):
     if len(argv) < 2:
         sys.exit(__doc__)
-    sections = {}
+    sections, refused = {}, 0
     for arg in argv[2:]:
         name, path = arg.split('=', 1)
+        if name == 'NAK':
+            refused = int(path)
+            continue
         with open(path, 'rb') as f:
             sections[name] = f.read()
-    Panel(argv[1], sections).serve()
+    Panel(argv[1], sections, refused).serve()
 
 
 if __name__ == '__main__':

@@ -122,6 +122,16 @@ namespace TelneRio.Tests
             }
         }
 
+        [Fact]
+        public void SendRetriesABlockThePanelRefusesOnce()
+        {
+            using (PanelStandIn panel = new PanelStandIn("NAK=2"))
+            {
+                Assert.Equal(0, Ui.ClosingBoxes(() => Assert.True(Send(panel, Data(false), Loader.Destination.ROM, 0))));
+                Assert.Equal("Panel stand-in: ROM 1040 bytes", StatusLine(panel));
+            }
+        }
+
         [Theory]
         [InlineData("FONT", "gc_chkFonts", "small_9.tpf")]
         [InlineData("SPLASH", "gc_chkSplash", "splash.bmp")]
@@ -188,7 +198,7 @@ namespace TelneRio.Tests
         {
             using (PanelStandIn panel = new PanelStandIn(Preload("CONFIG", Data(true))))
             {
-                new Loader(null).ClearConfig(panel.Setup);
+                Assert.True(new Loader(null).ClearConfig(panel.Setup));
                 Assert.Equal("Panel stand-in: empty", StatusLine(panel));
             }
         }
@@ -210,8 +220,21 @@ namespace TelneRio.Tests
         [Fact]
         public void PortThatDoesNotExistFailsToOpen()
         {
+            SerialSetup setup = new SerialSetup { Port = "/nonexistent/port" };
             Loader loader = new Loader(new byte[1]);
-            Assert.Equal(1, Ui.ClosingBoxes(() => Assert.False(loader.LoaderInitialize(new SerialSetup { Port = "/nonexistent/port" }, 0))));
+            Assert.Equal(1, Ui.ClosingBoxes(() => Assert.False(loader.LoaderInitialize(setup, 0))));
+            Assert.Equal(1, Ui.ClosingBoxes(() => Assert.False(new Loader(null).ClearConfig(setup))));
+
+            // The open error, then Get Data's report that there is no port.
+            GetConfig form = null;
+            Assert.Equal(2, Ui.ClosingBoxes(() =>
+            {
+                form = new GetConfig(setup);
+                form.Show();
+                Ui.Click(form, "gc_btnGetData");
+            }));
+            Assert.Null(form.ConfigData);
+            form.Close();
         }
     }
 }
