@@ -157,10 +157,10 @@ namespace TelneRio
             while (_bitmapIDs.Contains(bID[0]))
                 random.NextBytes(bID);                          //get a random ID, must be unique
 
-            // item is a full path here. temp[0] is the file's own name up to its first '.', and a
-            // listed name that starts with it and '_' is a duplicate. For example,
+            // item is a full path here. temp[0] is the file's own name without its extension, and
+            // a listed name that starts with it and '_' is a duplicate. For example,
             // "...\Bitmaps\logo.bmp" with ID 27 becomes "logo_27.tpb".
-            string[] temp = Path.GetFileName(item).Split('.');
+            string[] temp = { Path.GetFileNameWithoutExtension(item) };
 			if (bs_lbBitmaps.FindString(temp[0] + "_") == -1)    //if not found
 			{
                 // The ID is recorded only when the resource is accepted, so a rejected duplicate
@@ -171,8 +171,7 @@ namespace TelneRio
                     item = temp[0] + "_" + bID[0].ToString() + ".tpb";
                 else
                     item = temp[0] + "_" + bID[0].ToString() + ".tpf";
-				// The entry is listed before the copy, so it stays in the list even if the copy
-				// fails.
+				// The entry is listed before the copy and taken out again if the copy fails.
 				bs_lbBitmaps.Items.Add(Path.GetFileName(item));
                 try
                 {
@@ -182,6 +181,7 @@ namespace TelneRio
                 }
                 catch (Exception e)
                 {
+                    bs_lbBitmaps.Items.Remove(Path.GetFileName(item));
                     System.Windows.Forms.MessageBox.Show(e.Message);
                 }
 			}
@@ -319,7 +319,14 @@ namespace TelneRio
                 string path = Path.Combine(_projectPath, bs_lbBitmaps.SelectedItem.ToString());
                 if (path.Contains('<'))                                         //no preview if is file is not found (contains key '<' symbol)
                     return;
-                bs_pcbBitmaps.Load(path);
+                try
+                {
+                    bs_pcbBitmaps.Load(path);
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show("Unable to load image: " + ex.Message);
+                }
             }
         }
 

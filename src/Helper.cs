@@ -98,7 +98,7 @@ namespace TelneRio
             List<byte> byteList = new List<byte>();
 
             System.Drawing.Rectangle BoundsRect = new System.Drawing.Rectangle(0, 0, bm.Width, bm.Height);
-            System.Drawing.Imaging.BitmapData bmpData = bm.LockBits(BoundsRect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bm.PixelFormat);
+            System.Drawing.Imaging.BitmapData bmpData = bm.LockBits(BoundsRect, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
             // Compression Type: 0 (None), Size: 0 Byte, Structure: 16 bit 565 RGB
 
@@ -130,9 +130,10 @@ namespace TelneRio
             {
                 for (int width = 0; width < bm.Width; width++)
                 {
-                    // Each pixel is read as 3 bytes, so this assumes a 24-bit source format
-                    // whatever bm.PixelFormat is; only Stride accounts for row padding. Source
-                    // bytes are stored blue, green, red, hence the swapped indices below.
+                    // Each pixel is read as 3 bytes, because LockBits hands the pixels over in
+                    // 24-bit format whatever bm.PixelFormat is; only Stride accounts for row
+                    // padding. Source bytes are stored blue, green, red, hence the swapped indices
+                    // below.
                     pixelPos = (height * bmpData.Stride) + (width * 3);
                     System.Drawing.Color c = System.Drawing.Color.FromArgb(0xFF, bytesArray[pixelPos + 2], bytesArray[pixelPos + 1], bytesArray[pixelPos]);   // Swapped RGB
                     ushort col = ConvertColor(colorTable, c);

@@ -28,7 +28,7 @@ namespace TelneRio
         private struct SHFILEINFO
         {
             public IntPtr hIcon;
-            public IntPtr iIcon;
+            public int iIcon;
             public uint dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
             public string szDisplayName;
@@ -40,12 +40,16 @@ namespace TelneRio
         private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
         [DllImport("shell32.dll")]
-        private static extern long FindExecutableA(string lpFile, string lpDirectory, StringBuilder lpResult);
+        private static extern IntPtr FindExecutableA(string lpFile, string lpDirectory, StringBuilder lpResult);
 
         [DllImport("shell32.dll")]
-        private static extern long ShellExecute(IntPtr handle, String operation, String file, String parameters, String directory, int cmdShow);
+        private static extern IntPtr ShellExecute(IntPtr handle, String operation, String file, String parameters, String directory, int cmdShow);
         [DllImport("shell32.dll")]
         private static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, [Out] StringBuilder lpszPath, int nFolder, bool fCreate);
+
+        // user32.dll
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         private enum ShowOptions
         {
@@ -101,6 +105,12 @@ namespace TelneRio
             // Re-queries only when the name changes; repeat calls return the cached display name.
             if (fileName != _currentFileName)
             {
+                // The previous file's icon is released and its data cleared, so a failed query
+                // returns nothing rather than the previous file's.
+                if (_shinfo.hIcon != IntPtr.Zero)
+                    DestroyIcon(_shinfo.hIcon);
+                _shinfo = new SHFILEINFO();
+
                 // Extract file data
                 SHGetFileInfo(fileName, 0x0, ref _shinfo, (uint)(Marshal.SizeOf(_shinfo)),
                               SHGFI_ICON | SHGFI_DISPLAYNAME);
@@ -120,6 +130,12 @@ namespace TelneRio
             // and the name.
             if (fileName != _currentFileName)
             {
+                // The previous file's icon is released and its data cleared, so a failed query
+                // returns nothing rather than the previous file's.
+                if (_shinfo.hIcon != IntPtr.Zero)
+                    DestroyIcon(_shinfo.hIcon);
+                _shinfo = new SHFILEINFO();
+
                 // Extract file data
                 SHGetFileInfo(fileName, 0x0, ref _shinfo, (uint)(Marshal.SizeOf(_shinfo)),
                               SHGFI_ICON | SHGFI_DISPLAYNAME);
@@ -135,8 +151,9 @@ namespace TelneRio
             // before calling -> check for zero to prevent crashes
             if (_shinfo.hIcon != (IntPtr)0)
             {
-                // The Icon wraps the native handle rather than owning a copy of it.
-                return Icon.FromHandle(_shinfo.hIcon);
+                // The caller gets a copy of its own, since the handle is destroyed on the next
+                // query.
+                return (Icon)Icon.FromHandle(_shinfo.hIcon).Clone();
             }
 
 

@@ -11,7 +11,7 @@
 typedef struct
 {
     void *hIcon;
-    void *iIcon;
+    int iIcon;
     uint32_t dwAttributes;
     char szDisplayName[260];
     char szTypeName[80];
@@ -31,8 +31,8 @@ intptr_t SHGetFileInfo(const char *path, uint32_t attributes, SHFILEINFO *info, 
     return 1;
 }
 
-int64_t ShellExecute(void *handle, const char *operation, const char *file, const char *parameters,
-                     const char *directory, int cmdShow)
+intptr_t ShellExecute(void *handle, const char *operation, const char *file, const char *parameters,
+                      const char *directory, int cmdShow)
 {
     /* Above 32 is success; 2 is ERROR_FILE_NOT_FOUND. */
     return access(file, F_OK) == 0 ? 42 : 2;

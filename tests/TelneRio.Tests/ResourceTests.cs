@@ -128,6 +128,8 @@ namespace TelneRio.Tests
             byte[] header = { 0, 0, 0, 18, 0, 0x10, 2, 0, 3, 0 };
             byte[] lowFirst = { 0x00, 0xF8, 0xE0, 0x07, 0x1F, 0x00, 0xFF, 0xFF, 0x00, 0x00, 0x08, 0xFC };
             Assert.Equal(header.Concat(lowFirst), Helper.GetBitmapData(null, Picture(), true));
+            // A 32-bit copy, the format most loaded images have, gives the same.
+            Assert.Equal(header.Concat(lowFirst), Helper.GetBitmapData(null, new Bitmap(Picture()), true));
 
             // The table turns red into blue; without reversedOrdering the high byte comes first.
             Hashtable table = new Hashtable { { "ffff0000", "0,0,255" } };
