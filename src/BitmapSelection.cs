@@ -158,10 +158,10 @@ namespace TelneRio
                 random.NextBytes(bID);                          //get a random ID, must be unique
 
             // item is a full path here. temp[0] is the file's own name without its extension, and
-            // a listed name that starts with it and '_' is a duplicate. For example,
-            // "...\Bitmaps\logo.bmp" with ID 27 becomes "logo_27.tpb".
+            // a listed name that is it, '_' and an ID is a duplicate, whatever the case. For
+            // example, "...\Bitmaps\logo.bmp" with ID 27 becomes "logo_27.tpb".
             string[] temp = { Path.GetFileNameWithoutExtension(item) };
-			if (bs_lbBitmaps.FindString(temp[0] + "_") == -1)    //if not found
+			if (!bs_lbBitmaps.Items.Cast<string>().Any(s => s.LastIndexOf('_') == temp[0].Length && s.StartsWith(temp[0] + "_", StringComparison.OrdinalIgnoreCase)))    //if not found
 			{
                 // The ID is recorded only when the resource is accepted, so a rejected duplicate
                 // leaves the set unchanged.

@@ -105,20 +105,22 @@ namespace TelneRio.Tests
         public void AddedIdsAreFreshAndNeverReservedAndDuplicatesAreRefused()
         {
             string library = Library();
+            File.Copy(Path.Combine(library, "Bitmaps", "logo.bmp"), Path.Combine(library, "Bitmaps", "logo_v2.bmp"));
             string project = Files.NewFolder();
-            // Only 254 and 255 are left free.
-            for (int i = 4; i < 254; i++)
+            // Only 253 to 255 are left free.
+            for (int i = 4; i < 253; i++)
             {
                 File.WriteAllText(Path.Combine(project, "taken_" + i + ".tpb"), "");
             }
             using (BitmapSelection form = Selection(library, project, false))
             {
-                Add(form, "logo.bmp");
+                // A listed name that only starts like the new one is no duplicate.
+                Assert.Equal(0, Ui.ClosingBoxes(() => { Add(form, "logo_v2.bmp"); Add(form, "logo.bmp"); }));
                 string added = Listed(form).Last();
-                Assert.Contains(added, new[] { "logo_254.tpb", "logo_255.tpb" });
+                Assert.Contains(added, new[] { "logo_253.tpb", "logo_254.tpb", "logo_255.tpb" });
                 Assert.Equal(1, Ui.ClosingBoxes(() => Add(form, "logo.bmp")));
                 Assert.Equal(251, Listed(form).Length);
-                Assert.Single(Directory.GetFiles(project, "logo_*"));
+                Assert.Single(Directory.GetFiles(project, "logo_25?.tpb"));
             }
         }
 
