@@ -252,6 +252,7 @@ namespace TelneRio.Tests
                 Assert.Equal("", form.Title);
             }
             // A scheme ID that the project lacks selects nothing, and Save refuses.
+            Assert.Equal(-1, Helper.GetSchemeIndex(schemes, 5));
             using (pt_dialog form = new pt_dialog(1, "Home", Helper.GetSchemeIndex(schemes, 5), schemes))
             {
                 form.Show();
