@@ -18,7 +18,7 @@ namespace TelneRio
         private const short FRAMEWORK_BUFF_SIZE = 1024;  // Max frame structure
         private const short FRAMEWORK_BLOCK_SIZE = 514;
         
-        // Protocol Mangement.
+        // Protocol Management.
         private const byte SOH = 0x01;		// start of header
         private const byte EOT = 0x04;		// end of transmission
         private const byte DLE = 0x10;		// data link escape
@@ -38,7 +38,7 @@ namespace TelneRio
         private byte[] _fontData;
         private byte[] _splashData;
 
-        private T_FRAME _RxBuff;                       // Normal communication buffer
+        private T_FRAME _rxBuff;                       // Normal communication buffer
         private bool _isValidRxFrame;						// Signifies a possible valid frame for extraction
         private bool _isEscape;							// Escape data enable
         private List<byte> _rxData;						// Constructed unescaped Received Buffer with CRC
@@ -74,7 +74,7 @@ namespace TelneRio
             // callers treat as a failed step.
             _port = new SerialPort(serialConfig.Port, serialConfig.Baud, serialConfig.SerialParity, serialConfig.DataBits, serialConfig.SerialStopBits) { ReadTimeout = 2000, WriteTimeout = 1000 };
 
-            _RxBuff = new T_FRAME {
+            _rxBuff = new T_FRAME {
                 Data = new byte[FRAMEWORK_BUFF_SIZE]
             };
             _isValidRxFrame = false;
@@ -147,7 +147,7 @@ namespace TelneRio
         {
             byte[] retVal = null;
             int byteReadIndex = 0;
-            // rawData is a struct copy, so counting Len down leaves _RxBuff.Len untouched.
+            // rawData is a struct copy, so counting Len down leaves _rxBuff.Len untouched.
             while (rawData.Len-- > 0)
             {
                 switch (rawData.Data[byteReadIndex])
@@ -248,19 +248,19 @@ namespace TelneRio
             int maxLen, len;
             byte zero = 0;
 
-            maxLen = (Int32)Helper.BytesToInt(data, index);
+            maxLen = Helper.BytesToInt(data, index);
             index += 4;
 
             while (index < maxLen && index >= 0 && index <= data.Length - 4)
             {
-                len = (Int32)Helper.BytesToInt(data, index);    //get this file size
+                len = Helper.BytesToInt(data, index);    //get this file size
                 index += 4;
                 if (len < 0 || index >= data.Length)
                 {
                     break;
                 }
                 long nextFile = (long)index + len + 1;   //figure jump start of next file       
-                byte tempByte = data[index++];
+                index++;                                 //skip the byte before the name
                 int nullIndex = Array.IndexOf(data, zero, index);
                 if (nullIndex < 0)
                 {
@@ -331,7 +331,7 @@ namespace TelneRio
             _port.Open();
             try
             {
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch (Exception e)
             {
@@ -367,7 +367,7 @@ namespace TelneRio
             _port.Write(command);
             try
             {
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch (Exception e2)
             {
@@ -375,9 +375,9 @@ namespace TelneRio
                 return null;
             }
 
-            if (_RxBuff.Data[0] != ACK)
+            if (_rxBuff.Data[0] != ACK)
             {
-                MessageBox.Show("Improper operational response from unit: " + _RxBuff.Data[0].ToString("X2"));
+                MessageBox.Show("Improper operational response from unit: " + _rxBuff.Data[0].ToString("X2"));
                 return null;
             }
 
@@ -397,7 +397,7 @@ namespace TelneRio
             _port.Open();
             try
             {
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch (Exception e2)
             {
@@ -413,15 +413,15 @@ namespace TelneRio
             {
                 try
                 {
-                    dataLength = _port.Read(_RxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
+                    dataLength = _port.Read(_rxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
                 }
                 catch (Exception e2)
                 {
                     MessageBox.Show("Upload failure with: " + e2.Message);
                     return null;
                 }
-                _RxBuff.Len = (UInt16)dataLength;
-                data = GetRxData(_RxBuff);
+                _rxBuff.Len = (UInt16)dataLength;
+                data = GetRxData(_rxBuff);
 
             }
             fileLength = data.Length;
@@ -435,11 +435,11 @@ namespace TelneRio
             if (isLongLength)
             {
                 // A size field of 4096 gives a trackLength of 4100.
-                trackLength = (Int32)Helper.BytesToInt(data, 0) + 4; //get this file size and account for size bytes
+                trackLength = Helper.BytesToInt(data, 0) + 4; //get this file size and account for size bytes
             }
             else
             {
-                trackLength = (UInt16)Helper.BytesToWord(data, 0) + 2; //get this file size and account for size bytes
+                trackLength = Helper.BytesToWord(data, 0) + 2; //get this file size and account for size bytes
             }
             onTrackLength += fileLength;
             // Integer division, used only for the progress window: 4100 / 514 = 7.
@@ -455,7 +455,7 @@ namespace TelneRio
                 {
                     try
                     {
-                        dataLength = _port.Read(_RxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
+                        dataLength = _port.Read(_rxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
                     }
                     catch (Exception e2)
                     {
@@ -464,8 +464,8 @@ namespace TelneRio
                         return null;
                     }
 
-                    _RxBuff.Len = (UInt16)dataLength;
-                    data = GetRxData(_RxBuff);
+                    _rxBuff.Len = (UInt16)dataLength;
+                    data = GetRxData(_rxBuff);
                 }
                 onTrackLength += data.Length;
                 fileData.Add(data);

@@ -18,9 +18,9 @@ namespace TelneRio
 
         private byte[] _loadStream;
         private SerialPort _port;
-        private T_FRAME _TxBuff;
-        private byte[] _XmtBuff;
-        private T_FRAME _RxBuff;
+        private T_FRAME _txBuff;
+        private byte[] _xmtBuff;
+        private T_FRAME _rxBuff;
         private SerialSetup _serialConfig;
         private int _firmwareVersion;
 
@@ -29,13 +29,13 @@ namespace TelneRio
         public Loader(byte[] loadStream)
         {
             _loadStream = loadStream;
-            _TxBuff = new T_FRAME();
-            _TxBuff.Data = new byte[FRAMEWORK_BUFF_SIZE];
+            _txBuff = new T_FRAME();
+            _txBuff.Data = new byte[FRAMEWORK_BUFF_SIZE];
             // The translated buffer is twice the frame size because DLE escaping can double every
             // byte.
-            _XmtBuff = new byte[FRAMEWORK_BUFF_SIZE * 2];   //translated buffer larger than transmit buffer
-            _RxBuff = new T_FRAME();
-            _RxBuff.Data = new byte[FRAMEWORK_BUFF_SIZE];
+            _xmtBuff = new byte[FRAMEWORK_BUFF_SIZE * 2];   //translated buffer larger than transmit buffer
+            _rxBuff = new T_FRAME();
+            _rxBuff.Data = new byte[FRAMEWORK_BUFF_SIZE];
         }
 
         public byte[] LoadStream
@@ -90,10 +90,7 @@ namespace TelneRio
         public bool DownloadStream(Destination dest)
         {
             // The enum name, such as "CONFIG", is sent as the file name in the header.
-            if(SerialPutFile(dest.ToString(), ref _loadStream) == true)
-                return true;
-            else
-                return false;
+            return SerialPutFile(dest.ToString(), ref _loadStream);
         }
 
         public void LoaderClose()
@@ -107,27 +104,27 @@ namespace TelneRio
         //machine) it seems not to be a problem, but it's not technically safe for an
         //open port...
         {
-            bool _forceEndBaudReset = false;
+            bool forceEndBaudReset = false;
 
             _port.Close();
             // After a load at 115200, the stored working baud is changed to 9600 and the final
             // read is skipped; the change persists in _serialConfig.
-            if(_serialConfig.Baud == 115200 & passMode==true)
+            if(_serialConfig.Baud == 115200 && passMode)
             {
                 _serialConfig.Baud = 9600;
-                _forceEndBaudReset = true;
+                forceEndBaudReset = true;
             }
             _port.BaudRate = _serialConfig.Baud;
             _port.DataBits = _serialConfig.DataBits;
             _port.Parity = _serialConfig.SerialParity;
             _port.StopBits = _serialConfig.SerialStopBits;
             _port.Open();
-            if(_forceEndBaudReset) return;
+            if(forceEndBaudReset) return;
             try
             {
                 // This reads one byte at the restored speed, and a timeout is shown to the user
                 // rather than returned.
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch(Exception ex)
             {
@@ -156,18 +153,18 @@ namespace TelneRio
             // length; both name prefixes keep this field at offset 6.
             Helper.IntToBytes(ref message, 6, dataSize);
 
-            Array.Copy(message, _TxBuff.Data, message.Length);
-            _TxBuff.Data[message.Length] = (byte)0;
+            Array.Copy(message, _txBuff.Data, message.Length);
+            _txBuff.Data[message.Length] = 0;
             // Len includes the terminating zero, so the unit receives a NUL-terminated header.
-            _TxBuff.Len = (ushort)(message.Length + 1);       //Adding 1 for NULL to terminate string.
+            _txBuff.Len = (ushort)(message.Length + 1);       //Adding 1 for NULL to terminate string.
 
-            size = (int)GetTransmitFrame();
+            size = GetTransmitFrame();
 
             //send the message
             _port.Write("~~>" + Helper.FindBaudIndex(_serialConfig.LoadBaud) + "\r");
             try
             {
-                _port.Write(_XmtBuff, 0, size);
+                _port.Write(_xmtBuff, 0, size);
             }
             catch(Exception ex)
             {
@@ -177,16 +174,16 @@ namespace TelneRio
 
             try
             {
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch(Exception ex)
             {
                 MessageBox.Show("Operational Load failure with: " + ex.Message);
                 return false;
             }
-            if(_RxBuff.Data[0] != ACK)
+            if(_rxBuff.Data[0] != ACK)
             {
-                MessageBox.Show("Improper operational response from unit: " + _RxBuff.Data[0].ToString("X2"));
+                MessageBox.Show("Improper operational response from unit: " + _rxBuff.Data[0].ToString("X2"));
                 return false;
             }
 
@@ -206,7 +203,7 @@ namespace TelneRio
             {
                 // One byte is read at the new speed before the first block goes out, and its value
                 // is not checked.
-                _port.Read(_RxBuff.Data, 0, 1);
+                _port.Read(_rxBuff.Data, 0, 1);
             }
             catch(Exception ex)
             {
@@ -217,16 +214,16 @@ namespace TelneRio
             window.Show();
             for(int i = 0; i < blockCount; i++)
             {
-                Array.Copy(file, blockIndex, _TxBuff.Data, 0, BlockSize);
-                _TxBuff.Len = BlockSize;
-                size = (int)GetTransmitFrame();
+                Array.Copy(file, blockIndex, _txBuff.Data, 0, BlockSize);
+                _txBuff.Len = BlockSize;
+                size = GetTransmitFrame();
                 while(retry-- > 0)
                 {
                     window.Retries = retryCount;
                     window.Blocks = i;
                     try
                     {
-                        _port.Write(_XmtBuff, 0, size);
+                        _port.Write(_xmtBuff, 0, size);
                     }
                     catch(Exception ex)
                     {
@@ -237,14 +234,14 @@ namespace TelneRio
                     }
                     try
                     {
-                        _port.Read(_RxBuff.Data, 0, 1);
+                        _port.Read(_rxBuff.Data, 0, 1);
                     }
                     catch
                     {
                         retryCount++;
                         continue;
                     }
-                    if(_RxBuff.Data[0] != ACK)
+                    if(_rxBuff.Data[0] != ACK)
                     {
                         retryCount++;
                     }
@@ -269,14 +266,14 @@ namespace TelneRio
             }
             if(lastBlockSize > 0)
             {
-                Array.Copy(file, blockIndex, _TxBuff.Data, 0, lastBlockSize);
-                _TxBuff.Len = (ushort)lastBlockSize;
-                size = (int)GetTransmitFrame();
+                Array.Copy(file, blockIndex, _txBuff.Data, 0, lastBlockSize);
+                _txBuff.Len = (ushort)lastBlockSize;
+                size = GetTransmitFrame();
                 while(retry-- > 0)
                 {
                     try
                     {
-                        _port.Write(_XmtBuff, 0, size);
+                        _port.Write(_xmtBuff, 0, size);
                     }
                     catch(Exception ex)
                     {
@@ -290,13 +287,13 @@ namespace TelneRio
                         // The final block reads two bytes, so the acknowledgement must arrive as
                         // two bytes within the 5000 ms read timeout or the attempt counts as
                         // failed.
-                        _port.Read(_RxBuff.Data, 0, 2);
+                        _port.Read(_rxBuff.Data, 0, 2);
                     }
                     catch
                     {
                         continue;
                     }
-                    if(_RxBuff.Data[0] == ACK)
+                    if(_rxBuff.Data[0] == ACK)
                     {
                         retry = 3;
                         break;
@@ -316,41 +313,39 @@ namespace TelneRio
         }
 
         /// <summary>
-        /// Builds a SOH-framed, DLE-escaped copy of _TxBuff with a CRC in _XmtBuff and returns its
+        /// Builds a SOH-framed, DLE-escaped copy of _txBuff with a CRC in _xmtBuff and returns its
         /// length; when Len is 0 it writes nothing and returns 0.
         /// </summary>
         private ushort GetTransmitFrame()
         {
             ushort crc;
-            int x = 0;
             ushort size = 0;
 
-            if (_TxBuff.Len > 0)
+            if (_txBuff.Len > 0)
             {
-                crc = Helper.CalculateCrc(_TxBuff.Data, _TxBuff.Len);
+                crc = Helper.CalculateCrc(_txBuff.Data, _txBuff.Len);
                 // The CRC covers only the first Len bytes and is appended low byte first; Len
                 // grows by 2, so a full 1024-byte Data buffer would overflow here, which is why
                 // blocks stay at 512.
-                _TxBuff.Data[_TxBuff.Len++] = (byte)crc;
-                _TxBuff.Data[_TxBuff.Len++] = (byte)(crc >> 8);
+                _txBuff.Data[_txBuff.Len++] = (byte)crc;
+                _txBuff.Data[_txBuff.Len++] = (byte)(crc >> 8);
 
-                _XmtBuff[size++] = SOH;
-                for (int i = 0; i < _TxBuff.Len; i++)
+                _xmtBuff[size++] = SOH;
+                for (int i = 0; i < _txBuff.Len; i++)
                 {
                     // Any payload or CRC byte equal to SOH, EOT or DLE is preceded by DLE so the
                     // receiver never mistakes it for a frame boundary; in the worst case every
                     // byte doubles, so a 514-byte block becomes up to 1030 bytes plus SOH and EOT.
-                    if (_TxBuff.Data[i] == EOT || _TxBuff.Data[i] == SOH || _TxBuff.Data[i] == DLE)
+                    if (_txBuff.Data[i] == EOT || _txBuff.Data[i] == SOH || _txBuff.Data[i] == DLE)
                     {
-                        _XmtBuff[size++] = DLE;
-                        x++;
+                        _xmtBuff[size++] = DLE;
                     }
-                    _XmtBuff[size++] = _TxBuff.Data[i];
+                    _xmtBuff[size++] = _txBuff.Data[i];
                 }
-                _XmtBuff[size++] = EOT;
+                _xmtBuff[size++] = EOT;
                 // Len is cleared so the next frame starts empty; callers must set Len again before
                 // each call, including every retry that reuses the same frame.
-                _TxBuff.Len = 0;
+                _txBuff.Len = 0;
             }
             return size;
         }

@@ -52,8 +52,8 @@ namespace TelneRio
                 comm.Write("~~S" + Convert.ToChar(0x0D));
                 // ReadLine waits for the port's NewLine, "\n" by default, and throws after 2000
                 // ms. Any write or read failure leaves the box unchanged.
-                string Status =  comm.ReadLine();
-                sv_txtStatus.Text += Status;
+                string status = comm.ReadLine();
+                sv_txtStatus.Text += status;
             }
             catch
             {
