@@ -31,17 +31,17 @@ namespace TelneRio
         {
             // A value above 10 is read as page*10+button, e.g. "23" gives page 2, button 3. A
             // value up to 10 is taken as a page alone, with button 0.
-            int page = int.Parse(buttonNumber);
+            int number = int.Parse(buttonNumber);
             _commandStream = null;
-            if (page > 10)
+            if (number > 10)
             {
-                _buttonNumber = (int.Parse(buttonNumber) % 10);
-                _pageNumber = (int.Parse(buttonNumber) / 10);
+                _buttonNumber = number % 10;
+                _pageNumber = number / 10;
             }
             else
             {
                 _buttonNumber = 0;
-                _pageNumber = int.Parse(buttonNumber);
+                _pageNumber = number;
             }
             InitializeComponent();
             bc_txtButtonNo.Text = _buttonNumber.ToString("D");

@@ -21,8 +21,8 @@ namespace TelneRio
         public LampCommand(byte buttonNumber, string groupNumber, byte currentCommand, byte currentGroup, byte seconds, ushort color, Hashtable colorTable)
         {
             _colorTable = colorTable;
-            _buttonNumber = (int)(buttonNumber & 0xf);
-            _pageNumber = (int)((buttonNumber >> 4));
+            _buttonNumber = buttonNumber & 0xf;
+            _pageNumber = buttonNumber >> 4;
             _groupNumber = int.Parse(groupNumber);
             _commandStream = null;
             // A nibble can reach 15, so both values are capped at the largest page and button the
@@ -61,11 +61,11 @@ namespace TelneRio
                 _color = lc_txtColor.BackColor;
             }
             if (lc_chkBlink.Checked) {
-                lc_blinkSeconds.Value = (decimal)seconds;
+                lc_blinkSeconds.Value = seconds;
             }
             // Until here the Color handler returns at once, so loading a colour command does not
             // pop up the ColorDialog.
-            configLoad = false;
+            _configLoad = false;
         }
 
         /// <summary>
@@ -121,19 +121,19 @@ namespace TelneRio
         private void GetCommandStream(ref byte [] commandStream)
         {
             int i = 0;
-            int l = 1;
-            if (lc_chkReset.Checked || lc_chkSet.Checked || lc_chkLock.Checked)  l += 2;
-            if (lc_chkBlink.Checked) l += 3;
-            if (lc_chkColor.Checked) l += 4;
+            int length = 1;
+            if (lc_chkReset.Checked || lc_chkSet.Checked || lc_chkLock.Checked)  length += 2;
+            if (lc_chkBlink.Checked) length += 3;
+            if (lc_chkColor.Checked) length += 4;
             // With nothing ticked the caller's array is left as it was.
-            if (l == 1) return;
+            if (length == 1) return;
 
-            commandStream = new byte [l];
+            commandStream = new byte [length];
             if (lc_chkColor.Checked) {
-                commandStream[i++] = (byte) 0x4c;
-                commandStream[i++] = (byte) 0x43;
+                commandStream[i++] = 0x4c;
+                commandStream[i++] = 0x43;
                 if (lc_chkAll.Checked)
-                    commandStream[i++] = (byte) 0xff;
+                    commandStream[i++] = 0xff;
                 else
                     commandStream[i++] = (byte)((_pageNumber << 4) | _buttonNumber);
 
@@ -143,29 +143,29 @@ namespace TelneRio
                 commandStream[i++] = (byte)(((_color.G << 3) & 0xe0) | (_color.B >> 3));
             }
              if (lc_chkBlink.Checked || lc_chkReset.Checked || lc_chkSet.Checked || lc_chkLock.Checked) {
-                commandStream[i++] = (byte) 0x4c;
+                commandStream[i++] = 0x4c;
                 if (lc_chkBlink.Checked) {
-                    commandStream[i++] = (byte) 0x42;
+                    commandStream[i++] = 0x42;
                 }
                 else if (lc_chkGroup.Checked) {
                     if (lc_chkLock.Checked) 
-                        commandStream[i++] = (byte) 0x4c;
+                        commandStream[i++] = 0x4c;
                     else
-                        commandStream[i++] = (byte) 0x47;
+                        commandStream[i++] = 0x47;
                 }
                 else if (lc_chkLock.Checked) {
-                    commandStream[i++] = (byte) 0x4c;
+                    commandStream[i++] = 0x4c;
                 }
                 else if (lc_chkSet.Checked) {
-                    commandStream[i++] = (byte) 0x4f;
+                    commandStream[i++] = 0x4f;
                 }
                 else {
-                    commandStream[i++] = (byte) 0x52;
+                    commandStream[i++] = 0x52;
                 }
                 // The target byte is FF for all, the raw group number, or page<<4 | button; page 2
                 // button 3 gives 0x23. Save has checked that the group text parses as a byte.
                 if (lc_chkAll.Checked) {
-                    commandStream[i++] = (byte) 0xff;
+                    commandStream[i++] = 0xff;
                 }
                 else if (lc_chkGroup.Checked) {
                     commandStream[i++] = byte.Parse(lc_txtGroupNo.Text);
@@ -225,10 +225,10 @@ namespace TelneRio
         /// <summary>
         /// True only while the constructor loads the stored command.
         /// </summary>
-        bool configLoad = true;
+        bool _configLoad = true;
         private void lc_chkColor_CheckedChanged(object sender, EventArgs e)
         {
-            if (configLoad) return;
+            if (_configLoad) return;
             if (lc_chkColor.Checked) {
                 lc_chkReset.Checked = false;
                 lc_chkLock.Checked = false;
@@ -257,13 +257,13 @@ namespace TelneRio
         /// </summary>
         private void lc_txtNumber_TextChanged(object sender, EventArgs e)
         {
-            int pressed;
-            int number = 4;
-            if (sender == lc_txtButtonNo) number = 8;
+            int val;
+            int limit = 4;
+            if (sender == lc_txtButtonNo) limit = 8;
 
             try {
-                pressed = int.Parse(((TextBox) sender).Text);
-                if (pressed == 0 || pressed > number) throw new Exception();
+                val = int.Parse(((TextBox) sender).Text);
+                if (val == 0 || val > limit) throw new Exception();
                 ((TextBox)sender).ForeColor = System.Drawing.SystemColors.ControlText;
             }
             catch (Exception) {
@@ -354,9 +354,9 @@ namespace TelneRio
 
         private void lc_txtPageNo_Leave(object sender, EventArgs e)
         {
-            int pressed;
+            int val;
                 // Focus returns to the box until it holds 1–4.
-                if (!int.TryParse(lc_txtPageNo.Text, out pressed) || pressed == 0 || pressed > 4) {
+                if (!int.TryParse(lc_txtPageNo.Text, out val) || val == 0 || val > 4) {
                     lc_txtPageNo.Focus();
                     System.Media.SystemSounds.Beep.Play();
                 }
@@ -364,9 +364,9 @@ namespace TelneRio
 
         private void lc_txtButtonNo_Leave(object sender, EventArgs e)
         {
-                int pressed;
+                int val;
                     // Focus returns to the box until it holds 1–8.
-                    if (!int.TryParse(lc_txtButtonNo.Text, out pressed) || pressed == 0 || pressed > 8) {
+                    if (!int.TryParse(lc_txtButtonNo.Text, out val) || val == 0 || val > 8) {
                         lc_txtButtonNo.Focus();
                         System.Media.SystemSounds.Beep.Play();
                     }

@@ -23,7 +23,7 @@ namespace TelneRio
         private Button pt_cancel;
         private Button pt_save;
 
-        #region Prorpeties
+        #region Properties
         public byte[] CommandStream
         {
             get
@@ -103,8 +103,8 @@ namespace TelneRio
             int index = 0;
             byte[] retVal = new byte[8];
             retVal[index++] = 0x00;
-            retVal[index++] = (byte)0x06;
-            retVal[index++] = (byte)0x16;
+            retVal[index++] = 0x06;
+            retVal[index++] = 0x16;
             retVal[index++] = (byte)_page;
             retVal[index++] = 0x00;
             retVal[index++] = 0x00;
@@ -127,8 +127,8 @@ namespace TelneRio
             commandLength += titleBytes.Length;
             _commandStream = new byte[commandLength];
             _commandStream[index++] = 0x00;
-            _commandStream[index++] = (byte)0x07;
-            _commandStream[index++] = (byte)0x08;
+            _commandStream[index++] = 0x07;
+            _commandStream[index++] = 0x08;
             _commandStream[index++] = (byte)_page;
             _commandStream[index++] = 0x00;
             _commandStream[index++] = 0x00;
