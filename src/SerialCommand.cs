@@ -29,13 +29,13 @@ namespace TelneRio
         /// A null template list disables the picker. The entry named Template_Name is not listed;
         /// its value becomes the template file label.
         /// </summary>
-        public SerialCommand(List<XmlCommand> templateCommands, bool ASCIIMode, int version)
+        public SerialCommand(List<XmlCommand> templateCommands, bool asciiMode, int version)
         {
             _serialCommand = new byte[64];
             _commandLength = 0;
             _version = version;
 
-            _asciiMode = ASCIIMode;
+            _asciiMode = asciiMode;
 
             InitializeComponent();
 
@@ -96,7 +96,7 @@ namespace TelneRio
             // byte 1 is skipped. Then comes the name up to its first zero, then the command bytes.
             // The block needs 2 to 66 bytes to fit the 64-byte buffer. Command text is appended to
             // what the box already holds.
-            String s2;
+            String shown;
             StringBuilder s = new StringBuilder();
             bool namePortion = true;
 
@@ -120,15 +120,15 @@ namespace TelneRio
                 // In ASCII mode, bytes of 32 and above show as characters, but for the backslash
                 // that starts an escape. Every other byte shows as a two-digit hex escape, e.g.
                 // 0x0D as \0D.
-                if (_serialCommand[k] >= MAX_COMMAND_SIZE && isASCII && _serialCommand[k] != '\\')
+                if (_serialCommand[k] >= ' ' && isASCII && _serialCommand[k] != '\\')
                 {
-                    s2 = Char.ToString((char)_serialCommand[k]);
+                    shown = Char.ToString((char)_serialCommand[k]);
                 }
                 else
                 {
-                    s2 = "\\" + _serialCommand[k].ToString("X2");
+                    shown = "\\" + _serialCommand[k].ToString("X2");
                 }
-                sc_txtascii.Text += s2;
+                sc_txtascii.Text += shown;
             }
 
             return true;
@@ -255,7 +255,7 @@ namespace TelneRio
                 StringBuilder s = new StringBuilder();
                 string cmd = "";
                 int i = 0;
-                int flag = 0;
+                int escapeLength = 0;
                 string hexValue = "";
                 char c = ' ';
 
@@ -264,22 +264,22 @@ namespace TelneRio
                     c = sc_txtascii.Text[i++];
                     if (c == '\\')
                     {
-                        flag++;
+                        escapeLength++;
                     }
-                    else if (flag > 0)
+                    else if (escapeLength > 0)
                     {
                         s.Append(c);
-                        flag++;
+                        escapeLength++;
                         if (c == 'n' || c == 'r')
                         {
                             hexValue = "\\" + s.ToString();
                             cmd = cmd + hexValue;
-                            flag = 0;
+                            escapeLength = 0;
                             s.Length = 0;
                         }
-                        else if (flag > 2)
+                        else if (escapeLength > 2)
                         {
-                            flag = 0;
+                            escapeLength = 0;
                             hexValue = s.ToString();
                             if (hexValue == "0A" || hexValue == "0D" || hexValue.ToUpper() == "5C" ||
                                 hexValue[0] == 'r' || hexValue[0] == 'n')
@@ -300,18 +300,18 @@ namespace TelneRio
 
             // Convert ASCII to RAW
             StringBuilder sb = new StringBuilder();
-            int flags = 0;
+            int escapeChars = 0;
             string asciiString = sc_txtascii.Text;
 
             for (int i = 0; i < asciiString.Length; i++)
             {
                 char c = asciiString[i];
-                if (c == '\\' || flags > 0)
+                if (c == '\\' || escapeChars > 0)
                 {
                     sb.Append(c);
-                    flags++;
+                    escapeChars++;
                     // An escape ends after two characters following the backslash, or at r or n.
-                    if (flags > 2 || c == 'n' || c == 'r') flags = 0;
+                    if (escapeChars > 2 || c == 'n' || c == 'r') escapeChars = 0;
                 }
                 else
                 {
