@@ -8,7 +8,7 @@ namespace TelneRio
 {
     internal class Helper
     {
-        private static readonly ushort[] _crc_table =
+        private static readonly ushort[] _crcTable =
         {
             0x0000, 0x1021, 0x2042, 0x3063, 0x4084, 0x50a5, 0x60c6, 0x70e7,
             0x8108, 0x9129, 0xa14a, 0xb16b, 0xc18c, 0xd1ad, 0xe1ce, 0xf1ef
@@ -19,9 +19,8 @@ namespace TelneRio
 
         public static ushort BytesToWord(byte[] data, int index)
         {
-            // Big-endian read: data[index] is the high byte. Example: 0x12, 0x34 gives 0x1234. The
-            // "% 256" has no effect on a byte.
-            return ((ushort)(data[index] * 256 + data[index + 1] % 256));
+            // Big-endian read: data[index] is the high byte. Example: 0x12, 0x34 gives 0x1234.
+            return ((ushort)(data[index] * 256 + data[index + 1]));
         }
 
         public static ushort CalculateCrc(byte[] data, ushort len)
@@ -42,7 +41,7 @@ namespace TelneRio
                 //Align N2 and N1 with the polynomial and XOR 
                 //with current crc value (acc -> a) 
                 //XOR N1 (acc -> tmp) 
-                ret = (ushort)((_crc_table[(temp & 0xF)]) ^ (ret << 4));
+                ret = (ushort)((_crcTable[(temp & 0xF)]) ^ (ret << 4));
 
                 //Align N4 and N3 with the polynomial and XOR 
                 //with current crc value (acc -> a) 
@@ -51,7 +50,7 @@ namespace TelneRio
                 //Align N2 and N1 with the polynomial and XOR 
                 //with current crc value (acc -> a) 
                 //XOR N1 (acc -> tmp) 
-                ret = (ushort)((_crc_table[(temp & 0xF)]) ^ (ret << 4));
+                ret = (ushort)((_crcTable[(temp & 0xF)]) ^ (ret << 4));
                 pos++;
             }
             return ret;
@@ -62,7 +61,7 @@ namespace TelneRio
         {
             // Big-endian read of four bytes. A first byte of 0x80 or above overflows into a
             // negative int.
-            return data[index] * 256 * 256 * 256 + data[index + 1] * 256 * 256 + data[index + 2] * 256 + data[index + 3] % 256;
+            return data[index] * 256 * 256 * 256 + data[index + 1] * 256 * 256 + data[index + 2] * 256 + data[index + 3];
         }
 
         public static void IntToBytes(ref byte[] data, int startIndex, int value)
@@ -97,8 +96,8 @@ namespace TelneRio
         {
             List<byte> byteList = new List<byte>();
 
-            System.Drawing.Rectangle BoundsRect = new System.Drawing.Rectangle(0, 0, bm.Width, bm.Height);
-            System.Drawing.Imaging.BitmapData bmpData = bm.LockBits(BoundsRect, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            System.Drawing.Rectangle boundsRect = new System.Drawing.Rectangle(0, 0, bm.Width, bm.Height);
+            System.Drawing.Imaging.BitmapData bmpData = bm.LockBits(boundsRect, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
             // Compression Type: 0 (None), Size: 0 Byte, Structure: 16 bit 565 RGB
 
@@ -197,13 +196,13 @@ namespace TelneRio
 
             // Keys are uppercase hex of the 16-bit value, at least 2 digits, for example "FC00".
             // colorTable must not be null here.
-            string c = (string)colorTable[color.ToString("X2")];
+            string entry = (string)colorTable[color.ToString("X2")];
 
-            if (c != null)
+            if (entry != null)
             {
                 // Found it !
-                int[] cl = c.Split(',').Select(item => int.Parse(item)).ToArray();
-                colorToReturn = System.Drawing.Color.FromArgb(cl[0], cl[1], cl[2]);
+                int[] rgb = entry.Split(',').Select(item => int.Parse(item)).ToArray();
+                colorToReturn = System.Drawing.Color.FromArgb(rgb[0], rgb[1], rgb[2]);
             }
             else
             {
@@ -224,9 +223,9 @@ namespace TelneRio
             {
                 // The ID is taken from the part just before the extension, so names must end like
                 // "_<id>.ext"; a non-numeric part throws.
-                string[] type = file.Split('_', '.');
+                string[] parts = file.Split('_', '.');
 
-                if (byte.Parse(type[type.Count() - 2]) == ID)
+                if (byte.Parse(parts[parts.Length - 2]) == ID)
                 {
                     return (file);
                 }
