@@ -92,7 +92,7 @@ namespace TelneRio
                    // The ID sits between the last '_' and the extension, e.g. "logo_27.tpb" splits
                    // to {"logo","27","tpb"} and gives 27.
                    string[] temp = s.Split('_','.');                             //extract the ID
-                   _bitmapIDs.Add(byte.Parse(temp[temp.Count() - 2]));
+                   _bitmapIDs.Add(byte.Parse(temp[temp.Length - 2]));
                    // A file whose name has no byte-sized number in that place throws above and is
                    // left out of both the list and the ID set.
                    bs_lbBitmaps.Items.Add(Path.GetFileName(s));
@@ -157,20 +157,20 @@ namespace TelneRio
             while (_bitmapIDs.Contains(bID[0]))
                 random.NextBytes(bID);                          //get a random ID, must be unique
 
-            // item is a full path here. temp[0] is the file's own name without its extension, and
+            // item is a full path here. name is the file's own name without its extension, and
             // a listed name that is it, '_' and an ID is a duplicate, whatever the case. For
             // example, "...\Bitmaps\logo.bmp" with ID 27 becomes "logo_27.tpb".
-            string[] temp = { Path.GetFileNameWithoutExtension(item) };
-			if (!bs_lbBitmaps.Items.Cast<string>().Any(s => s.LastIndexOf('_') == temp[0].Length && s.StartsWith(temp[0] + "_", StringComparison.OrdinalIgnoreCase)))    //if not found
+            string name = Path.GetFileNameWithoutExtension(item);
+			if (!bs_lbBitmaps.Items.Cast<string>().Any(s => s.LastIndexOf('_') == name.Length && s.StartsWith(name + "_", StringComparison.OrdinalIgnoreCase)))    //if not found
 			{
                 // The ID is recorded only when the resource is accepted, so a rejected duplicate
                 // leaves the set unchanged.
                 _bitmapIDs.Add(bID[0]);
                 string pathName = item;
                 if (!_isFont)
-                    item = temp[0] + "_" + bID[0].ToString() + ".tpb";
+                    item = name + "_" + bID[0].ToString() + ".tpb";
                 else
-                    item = temp[0] + "_" + bID[0].ToString() + ".tpf";
+                    item = name + "_" + bID[0].ToString() + ".tpf";
 				// The entry is listed before the copy and taken out again if the copy fails.
 				bs_lbBitmaps.Items.Add(Path.GetFileName(item));
                 try
@@ -215,7 +215,7 @@ namespace TelneRio
                     {
                         Bitmap bitmap = new Bitmap(Path.Combine(_projectPath, s));
                         // The ID is parsed back from the file name that AddResource built.
-                        item = new BitmapItem(s, (int)byte.Parse(temp[temp.Count() - 2]), Helper.GetBitmapData(_colorTable, bitmap, true));
+                        item = new BitmapItem(s, byte.Parse(temp[temp.Length - 2]), Helper.GetBitmapData(_colorTable, bitmap, true));
                     }
                     else
                     {
@@ -223,7 +223,7 @@ namespace TelneRio
                         // Byte 1 of the font data is overwritten with the ID from the file name,
                         // so the stored data matches its listed ID.
                         bits[1] = byte.Parse(temp[temp.Length - 2]);                        //set the correct ID, the one that the software edited
-                        item = new BitmapItem(s, (int)byte.Parse(temp[temp.Length - 2]), bits);
+                        item = new BitmapItem(s, byte.Parse(temp[temp.Length - 2]), bits);
                     }
                     _bitmapData.Add(item);                  //add to the list
                 }
