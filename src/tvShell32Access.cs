@@ -19,7 +19,7 @@ namespace TelneRio
         private const uint SHGFI_DISPLAYNAME = 0x000000200;     // get display name
         private const uint SHGFI_LARGEICON = 0x000000000;     // get large icon
         private const uint SHGFI_SMALLICON = 0x000000001;     // get small icon
-        private const UInt32 S_OK = 32; 
+        private const UInt32 SHELLEXECUTE_MAX_ERROR = 32;     // ShellExecute returns at most this on failure
 
         /// <summary>
         /// Field layout and string sizes must match the native structure that SHGetFileInfo fills
@@ -149,7 +149,7 @@ namespace TelneRio
             // get icon and convert it from handle to Icon object
 
             // before calling -> check for zero to prevent crashes
-            if (_shinfo.hIcon != (IntPtr)0)
+            if (_shinfo.hIcon != IntPtr.Zero)
             {
                 // The caller gets a copy of its own, since the handle is destroyed on the next
                 // query.
@@ -167,7 +167,7 @@ namespace TelneRio
         /// </summary>
         public bool FileExecute(string fileName)
         {
-            if ( (long)ShellExecute(IntPtr.Zero, null, fileName, null, null, (int)ShowOptions.SW_SHOW) > tvShell32Access.S_OK )
+            if ( (long)ShellExecute(IntPtr.Zero, null, fileName, null, null, (int)ShowOptions.SW_SHOW) > SHELLEXECUTE_MAX_ERROR )
             {
                 return true;
             }
@@ -188,9 +188,9 @@ namespace TelneRio
         public string GetProgramPath()
         {
             // Suche den Programm Pfad
-            StringBuilder appData = new StringBuilder(260);                // MAX_PATH is a good guess
-            SHGetSpecialFolderPath(IntPtr.Zero, appData, 0x0026, false);
-            return appData.ToString();
+            StringBuilder programPath = new StringBuilder(260);            // MAX_PATH is a good guess
+            SHGetSpecialFolderPath(IntPtr.Zero, programPath, 0x0026, false);
+            return programPath.ToString();
         }
 
         #endregion
