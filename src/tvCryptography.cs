@@ -72,7 +72,7 @@ class tvCryptography
                                  0x6fa87e4f, 0xfe2ce6e0, 0xa3014314, 0x4e0811a1,
                                  0xf7537e82, 0xbd3af235, 0x2ad7d2bb, 0xeb86d391 };
 
-    byte[] lastBlock = new byte[ 64 ];
+    byte[] _lastBlock = new byte[ 64 ];
 
     /// <summary>
     /// Runs 64 rounds over one 64-byte block and adds the result into h0..h3. data must hold at
@@ -172,7 +172,7 @@ class tvCryptography
     private byte[] MD5Calculate( ref HASH_SUM theSum )
     {
         UInt32 h0_, h1_, h2_, h3_;
-        byte shift;
+        byte lastPos;
         UInt32 aPos;
         UInt32 poolUsed;
 
@@ -186,45 +186,45 @@ class tvCryptography
 
         aPos = 0;
         poolUsed = theSum.bytesSoFar & 0x3f;
-        shift = 0;
+        lastPos = 0;
         while ( aPos != poolUsed )
         {
-            lastBlock[ shift++ ] = theSum.partialBlock[ aPos++ ];
+            _lastBlock[ lastPos++ ] = theSum.partialBlock[ aPos++ ];
         }
 
         // MD5 padding always starts with a single 0x80 byte, even when the data fills whole
         // blocks.
-        lastBlock[ shift++ ] = 0x80;
+        _lastBlock[ lastPos++ ] = 0x80;
 
         // The last 8 bytes must hold the length. If the 0x80 byte lands past offset 56, this block
         // is zero-filled and hashed, and the length goes in a further block.
-        if ( shift > 56 )
+        if ( lastPos > 56 )
         {
-            while ( shift < 64 )
+            while ( lastPos < 64 )
             {
-                lastBlock[ shift++ ] = 0;
+                _lastBlock[ lastPos++ ] = 0;
             }
-            MD5HashBlock( ref lastBlock, ref h0_, ref h1_, ref h2_, ref h3_ );
-            shift = 0;
+            MD5HashBlock( ref _lastBlock, ref h0_, ref h1_, ref h2_, ref h3_ );
+            lastPos = 0;
         }
 
-        while ( shift < 56 )
+        while ( lastPos < 56 )
         {
-            lastBlock[ shift++ ] = 0;
+            _lastBlock[ lastPos++ ] = 0;
         }
 
         // Stores the length in bits, lowest byte first. Example: 3 bytes gives 24 bits, so byte 56
         // is 24. A 32-bit byte count means bytes 61 to 63 are always zero.
-        lastBlock[ 56 ] = ( byte )( theSum.bytesSoFar << 3 );
-        lastBlock[ 57 ] = ( byte )( theSum.bytesSoFar >> 5 );
-        lastBlock[ 58 ] = ( byte )( theSum.bytesSoFar >> 13 );
-        lastBlock[ 59 ] = ( byte )( theSum.bytesSoFar >> 21 );
-        lastBlock[ 60 ] = ( byte )( theSum.bytesSoFar >> 29 );
-        lastBlock[ 61 ] = 0;
-        lastBlock[ 62 ] = 0;
-        lastBlock[ 63 ] = 0;
+        _lastBlock[ 56 ] = ( byte )( theSum.bytesSoFar << 3 );
+        _lastBlock[ 57 ] = ( byte )( theSum.bytesSoFar >> 5 );
+        _lastBlock[ 58 ] = ( byte )( theSum.bytesSoFar >> 13 );
+        _lastBlock[ 59 ] = ( byte )( theSum.bytesSoFar >> 21 );
+        _lastBlock[ 60 ] = ( byte )( theSum.bytesSoFar >> 29 );
+        _lastBlock[ 61 ] = 0;
+        _lastBlock[ 62 ] = 0;
+        _lastBlock[ 63 ] = 0;
 
-        MD5HashBlock( ref lastBlock, ref h0_, ref h1_, ref h2_, ref h3_ );
+        MD5HashBlock( ref _lastBlock, ref h0_, ref h1_, ref h2_, ref h3_ );
 
         BitConverter.GetBytes( h0_ ).CopyTo( pHash, 0 );
         BitConverter.GetBytes( h1_ ).CopyTo( pHash, 4 );
