@@ -360,7 +360,7 @@ namespace TelneRio
             byte[] data = null;
             List<byte[]> fileData = new List<byte[]>();
             int trackLength = 0;
-            int transmitCount = 0;
+            int joinedLength = 0;
             int blockCount = 0;
             uint totalBlock = 0;
             int retryCount = 0;
@@ -369,9 +369,9 @@ namespace TelneRio
             {
                 _port.Read(_rxBuff.Data, 0, 1);
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
-                MessageBox.Show("Operational Load failure with: " + e2.Message);
+                MessageBox.Show("Operational Load failure with: " + e.Message);
                 return null;
             }
 
@@ -399,9 +399,9 @@ namespace TelneRio
             {
                 _port.Read(_rxBuff.Data, 0, 1);
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
-                MessageBox.Show("Upload failure with: " + e2.Message);
+                MessageBox.Show("Upload failure with: " + e.Message);
                 return null;
             }
 
@@ -415,9 +415,9 @@ namespace TelneRio
                 {
                     dataLength = _port.Read(_rxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
                 }
-                catch (Exception e2)
+                catch (Exception e)
                 {
-                    MessageBox.Show("Upload failure with: " + e2.Message);
+                    MessageBox.Show("Upload failure with: " + e.Message);
                     return null;
                 }
                 _rxBuff.Len = (UInt16)dataLength;
@@ -457,9 +457,9 @@ namespace TelneRio
                     {
                         dataLength = _port.Read(_rxBuff.Data, 0, FRAMEWORK_BLOCK_SIZE);
                     }
-                    catch (Exception e2)
+                    catch (Exception e)
                     {
-                        MessageBox.Show("Upload failure with: " + e2.Message);
+                        MessageBox.Show("Upload failure with: " + e.Message);
                         loadWindow.Close();
                         return null;
                     }
@@ -478,14 +478,14 @@ namespace TelneRio
             loadWindow.Close();
             foreach (byte[] frag in fileData)
             {
-                transmitCount += frag.Length;
+                joinedLength += frag.Length;
             }
-            data = new byte[transmitCount];
-            transmitCount = 0;
+            data = new byte[joinedLength];
+            joinedLength = 0;
             foreach (byte[] frag in fileData)
             {
-                Array.Copy(frag, 0, data, transmitCount, frag.Length);
-                transmitCount += frag.Length;
+                Array.Copy(frag, 0, data, joinedLength, frag.Length);
+                joinedLength += frag.Length;
             }
             return data;
         }
